@@ -271,7 +271,7 @@ public class BoxScript : MonoBehaviour
 	{
 		switch (click) {
 		case 0:
-			if (ColliderObject.instance.see = true) {
+			if (ColliderObject.instance.see == true) {
 				Debug.Log("Test...!!!");
 			}
 			else{
