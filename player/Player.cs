@@ -115,15 +115,19 @@ public static class Player
 		}
 		foreach (SpriteRenderer renderer in All<SpriteRenderer>().Where(r => r.enabled))
 		{
-			output.WriteLine("sprite " + renderer.name + ": " + renderer.sprite.name + ", order " + renderer.sortingOrder);
+			output.WriteLine("sprite " + renderer.name + ": " + renderer.sprite.name + ", order " + renderer.sortingOrder + " at " + At(renderer.transform.position));
 		}
 		foreach (GameObject figure in GameObject.FindGameObjectsWithTag("WhitePlayer").Concat(GameObject.FindGameObjectsWithTag("BlackPlayer")))
 		{
-			output.WriteLine("figure " + figure.tag + " at x " + figure.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture));
+			output.WriteLine("figure " + figure.tag + " at " + At(figure.transform.position));
 		}
 		output.WriteLine("volume " + AudioListener.volume);
 		output.WriteLine("music " + (All<soundscript>()[0].bg_sound.enabled ? "plays" : "off"));
 	}
+
+	static string At(Vector3 position) => At(new Vector2(position.x, position.y));
+
+	static string At(Vector2 position) => position.x.ToString("0.00", CultureInfo.InvariantCulture) + ", " + position.y.ToString("0.00", CultureInfo.InvariantCulture);
 
 	static void ShowUnder(Transform parent, string indent, TextWriter output)
 	{
@@ -140,7 +144,8 @@ public static class Player
 			output.WriteLine(indent + child.name
 				+ (text != null && text.enabled ? " \"" + text.text + "\"" : "")
 				+ (button != null && !button.interactable ? " (locked)" : "")
-				+ (toggle != null ? (toggle.isOn ? " (on)" : " (off)") : ""));
+				+ (toggle != null ? (toggle.isOn ? " (on)" : " (off)") : "")
+				+ (child.transform is RectTransform rect ? " anchors " + At(rect.anchorMin) + " to " + At(rect.anchorMax) : ""));
 			ShowUnder(child.transform, indent + "  ", output);
 		}
 	}

@@ -36,8 +36,8 @@ public static class Scene0
 		entrance.teleport = entrance.WhiteTransform = entranceObject.transform;
 		Body("wall", 6, -3.01f, 1, 2).AddComponent<DestroyObject>();
 
-		Body("cube", 20, 10, 1, 1).AddComponent<CubeMoveScript>();
-		Body("faller", 22, 10, 1, 1).AddComponent<PlayerFallMovement>();
+		Scenery(Body("cube", 20, 10, 1, 1), "cube").gameObject.AddComponent<CubeMoveScript>();
+		Scenery(Body("faller", 22, 10, 1, 1), "faller").gameObject.AddComponent<PlayerFallMovement>();
 		Body("devil circle", 21, 0, 6, 1).AddComponent<devilCircle>();
 		Body("floor", 21, -2000, 6, 1).AddComponent<DestroyObject>();
 

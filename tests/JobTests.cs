@@ -59,7 +59,7 @@ public class JobTests
 	{
 		StringWriter screen = new StringWriter();
 		Player.Command("show", screen);
-		Assert.StartsWith("canvas MenuCanvas 0\n  menu panel\n", screen.ToString());
+		Assert.StartsWith("canvas MenuCanvas 0\n  menu panel anchors", screen.ToString());
 		Assert.DoesNotContain("canvas LevelCanvas", screen.ToString());
 		Assert.All(scene2.instance.lvls.Skip(1), level => Assert.False(level.GetComponent<Button>().interactable));
 
