@@ -103,6 +103,11 @@ public static class Player
 	public static T[] All<T>() where T : Component => PlayerLoop.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
 
 	/// <summary>
+	/// The figures walking in the scene, white ones first.
+	/// </summary>
+	public static GameObject[] Figures() => GameObject.FindGameObjectsWithTag("WhitePlayer").Concat(GameObject.FindGameObjectsWithTag("BlackPlayer")).ToArray();
+
+	/// <summary>
 	/// The screen: the enabled canvases, topmost first, with what shows on them, the scenery, the
 	/// figures, the volume and the background music.
 	/// </summary>
@@ -117,7 +122,7 @@ public static class Player
 		{
 			output.WriteLine("sprite " + renderer.name + ": " + renderer.sprite.name + ", order " + renderer.sortingOrder + " at " + At(renderer.transform.position));
 		}
-		foreach (GameObject figure in GameObject.FindGameObjectsWithTag("WhitePlayer").Concat(GameObject.FindGameObjectsWithTag("BlackPlayer")))
+		foreach (GameObject figure in Figures())
 		{
 			output.WriteLine("figure " + figure.tag + " at " + At(figure.transform.position));
 		}

@@ -28,8 +28,6 @@ public class JobTests
 		}
 	}
 
-	static GameObject[] Figures() => GameObject.FindGameObjectsWithTag("WhitePlayer").Concat(GameObject.FindGameObjectsWithTag("BlackPlayer")).ToArray();
-
 	static void Spawn(string tag, float x) => Object.Instantiate(BoxScript.instance.Box.Single(figure => figure.tag == tag), new Vector3(x, -3.01f, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
 
 	/// <summary>
@@ -48,7 +46,7 @@ public class JobTests
 	{
 		for (int frame = 0; frame < 5000 && Time.timeScale > 0; frame++)
 		{
-			GameObject next = Figures().Where(f => f.transform.position.x < -4).OrderByDescending(f => f.transform.position.x).FirstOrDefault();
+			GameObject next = Player.Figures().Where(f => f.transform.position.x < -4).OrderByDescending(f => f.transform.position.x).FirstOrDefault();
 			bool comesOutWhite = next != null && (next.tag == "WhitePlayer") == (gamelogic.tunnelCode == "grey");
 			Do(next != null && comesOutWhite != win ? "tap" : "wait 0.02");
 		}
@@ -159,7 +157,7 @@ public class JobTests
 		}
 		Spawn(tag, -6);
 		Do("wait 1");
-		GameObject swapped = Assert.Single(Figures());
+		GameObject swapped = Assert.Single(Player.Figures());
 		Assert.Equal(comesOut, swapped.tag);
 		Assert.True(swapped.transform.position.x > -1.2f);
 	}
@@ -234,7 +232,7 @@ public class JobTests
 	{
 		PlayLevelZero();
 		Do("wait 4");
-		Transform figure = Assert.Single(Figures()).transform;
+		Transform figure = Assert.Single(Player.Figures()).transform;
 		float x = figure.position.x;
 		Do("button 3", "wait 1");
 		Assert.Equal(x, figure.position.x);
