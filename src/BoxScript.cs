@@ -32,6 +32,8 @@ public class BoxScript : MonoBehaviour
 	[Space(3)]
     public float waitingForNextSpawn = 20f;
     public float theCountdown = 20f;
+    // The wait that the scene starts with, which each level reduces by its own step.
+    public float baseWaitingForNextSpawn{get;set;}
     public static bool spawnFlag;
 	public SpriteRenderer House1;
 	public SpriteRenderer House2;
@@ -57,6 +59,7 @@ public class BoxScript : MonoBehaviour
 		// Other scripts reach this object through the static instance, so it has to be set before
 		// anything calls it.
 		instance = this;
+		baseWaitingForNextSpawn = waitingForNextSpawn;
 		
 	    House1.enabled = false;
 		House2.enabled = false;
@@ -226,6 +229,11 @@ public class BoxScript : MonoBehaviour
 	/// screen 10.
 	/// </summary>
 	public static float speed = 2f;
+
+	/// <summary>
+	/// The speed that the level last set, which screen 10 lowers.
+	/// </summary>
+	public static float levelSpeed = 2f;
 	
 	/// <summary>
 	/// When spwnObject is false, this call spawns nothing and only sets spwnObject back to true, so
@@ -356,7 +364,7 @@ public class BoxScript : MonoBehaviour
 			ColliderObject.instance.Smoke.SetActive(false);
 			
 			House1.enabled = true;
-		    House1.enabled = true;
+		    House5.enabled = true;
 		    House2.enabled = true;
 		    House3.enabled = true;
 		    House4.enabled = true;
@@ -439,8 +447,8 @@ public class BoxScript : MonoBehaviour
 
 			LevelCanvas.enabled = false;
 		    MenuCanvas.enabled= true;
-			// Every entry into play through this screen lowers the shared speed by 0.5.
-			speed -= 0.5f;
+			// Each entry into play through this screen walks at the level's speed less 0.5.
+			speed = levelSpeed - 0.5f;
 
 			House1.enabled = true;
 		    House2.enabled = true;
@@ -561,13 +569,13 @@ public class BoxScript : MonoBehaviour
 	{
 		if (isSound.Equals ("SoundOff")) {
 			
-			
+			click = false;
 			AudioListener.volume = 0;
 			SoundOff.enabled = true;
 			SoundOn.enabled = false;
 			
 		} else {
-			
+			click = true;
 			AudioListener.volume = 1;
 			SoundOff.enabled = false;
 			SoundOn.enabled = true;

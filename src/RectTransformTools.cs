@@ -23,7 +23,7 @@ public class RectTransformTools : MonoBehaviour
  
 		// Works in the parent's space, so an anchor fraction times this size gives a local
 		// distance from the parent's corner.
-		var bounds = RectTransformUtility.CalculateRelativeRectTransformBounds(rectTransform.parent);
+		var bounds = rectTransform.parent.GetComponent<RectTransform>().rect;
 		Vector2 parentSize = new Vector2(bounds.size.x, bounds.size.y);
  
  

@@ -292,10 +292,9 @@ public class scene2 : MonoBehaviour
             case 1:
                 ColliderObject.levelCount = 6;
                 BoxScript.speed = 1.5f;
-                // The spawn wait is reduced from its current value rather than set. Example: with
-                // a wait of 3, level 3 gives 1.75. Calling this again without resetting the wait
-                // lowers it further.
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 0.5f;
+                // The spawn wait is the scene's wait less the level's step. Example: with a wait
+                // of 3, level 3 gives 1.75, however often it is picked.
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 0.5f;
 
 
                 ColliderObject.instance.House.SetActive(true);
@@ -316,7 +315,7 @@ public class scene2 : MonoBehaviour
             case 2:
                 ColliderObject.levelCount = 10;
                 BoxScript.speed = 2f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 1f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1f;
 
                 ColliderObject.instance.House.SetActive(true);
                 ColliderObject.instance.House1.SetActive(true);
@@ -336,7 +335,7 @@ public class scene2 : MonoBehaviour
             case 3:
                 ColliderObject.levelCount = 15;
                 BoxScript.speed = 2.5f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 1.25f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.25f;
 
 
                 ColliderObject.instance.House.SetActive(true);
@@ -356,7 +355,7 @@ public class scene2 : MonoBehaviour
             case 4:
                 ColliderObject.levelCount = 21;
                 BoxScript.speed = 3f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 1.5f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.5f;
 
 
                 ColliderObject.instance.House.SetActive(true);
@@ -377,7 +376,7 @@ public class scene2 : MonoBehaviour
             case 5:
                 ColliderObject.levelCount = 27;
                 BoxScript.speed = 3.5f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 1.75f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.75f;
 
 
                 ColliderObject.instance.House.SetActive(true);
@@ -398,7 +397,7 @@ public class scene2 : MonoBehaviour
             case 6:
                 ColliderObject.levelCount = 35;
                 BoxScript.speed = 4f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 2f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2f;
 
                 ColliderObject.instance.House.SetActive(true);
                 ColliderObject.instance.House1.SetActive(true);
@@ -418,7 +417,7 @@ public class scene2 : MonoBehaviour
             case 7:
                 ColliderObject.levelCount = 43;
                 BoxScript.speed = 4.5f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 2.25f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2.25f;
 
                 ColliderObject.instance.House.SetActive(true);
                 ColliderObject.instance.House1.SetActive(true);
@@ -437,7 +436,7 @@ public class scene2 : MonoBehaviour
             case 8:
                 ColliderObject.levelCount = 52;
                 BoxScript.speed = 5f;
-                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.waitingForNextSpawn - 2.5f;
+                BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2.5f;
 
 
                 ColliderObject.instance.House.SetActive(true);
@@ -492,9 +491,14 @@ public class scene2 : MonoBehaviour
         // unchanged, so the previous value carries over.
         BoxScript.peopleCount = ColliderObject.levelCount;
         BoxScript.spawnFlag = true;
-        // Stores the raw index that was passed in, which Start later replays when "Reload" is 1.
-        // nextLevel also compares this value with "unlock".
-        PlayerPrefs.SetInt("lastLevel", click);
+        // Stores the level, which Start later replays when "Reload" is 1, and its speed, which
+        // screen 10 lowers. nextLevel also compares the level with "unlock". 9 and 10 belong to
+        // level 0, which case 0 has already stored.
+        if (click < 9)
+        {
+            PlayerPrefs.SetInt("lastLevel", click);
+            BoxScript.levelSpeed = BoxScript.speed;
+        }
 
 
 

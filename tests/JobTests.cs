@@ -83,12 +83,15 @@ public class JobTests
 	public void EachLevelSetsItsFiguresSpeedAndSpawnWait(int level, int figures, float speed, float waitStep)
 	{
 		float wait = BoxScript.instance.waitingForNextSpawn;
-		Do("level " + level);
+		Do("level " + level, "button 1", "level " + level);
 		Assert.Equal(figures, ColliderObject.levelCount);
 		Assert.Equal(figures.ToString(), scene2.instance.peopleValue.text);
 		Assert.Equal(speed, BoxScript.speed);
 		Assert.Equal(wait - waitStep, BoxScript.instance.waitingForNextSpawn);
 		Assert.Equal(level, PlayerPrefs.GetInt("lastLevel"));
+		// Play entered again after a reload to the main menu walks no slower.
+		Do("button 10", "button 14", "button 10");
+		Assert.Equal(speed - 0.5f, BoxScript.speed);
 	}
 
 	[Fact]
@@ -107,6 +110,7 @@ public class JobTests
 		Assert.False(levels.instructionPanel.activeSelf);
 		Assert.True(ColliderObject.instance.tunnel.activeSelf);
 		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(0, PlayerPrefs.GetInt("lastLevel"));
 
 		PlayerLoop.Launch(Scene0.Lay);
 		Do("button 1", "label 1", "level 0");
@@ -249,8 +253,6 @@ public class JobTests
 	public void TheSoundButtonTogglesTheVolumeAndIconsAndTheNextLaunchRestoresIt()
 	{
 		Do("sound");
-		Assert.Equal(1, AudioListener.volume);
-		Do("sound");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.True(BoxScript.instance.SoundOff.enabled);
 		Assert.False(BoxScript.instance.SoundOn.enabled);
@@ -259,6 +261,8 @@ public class JobTests
 		Assert.Equal(0, AudioListener.volume);
 		Assert.True(BoxScript.instance.SoundOff.enabled);
 		Assert.False(BoxScript.instance.SoundOn.enabled);
+		Do("sound");
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]

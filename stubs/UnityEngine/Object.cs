@@ -147,26 +147,25 @@ namespace UnityEngine
 	public class RectTransform : Transform
 	{
 		public Vector2 anchorMin, anchorMax, offsetMin, offsetMax;
-	}
 
-	public static class RectTransformUtility
-	{
 		/// <summary>
 		/// The rect's size: its parent's size times its anchor span, plus its offset span. A root
 		/// rect's size is its offset span.
 		/// </summary>
-		public static Bounds CalculateRelativeRectTransformBounds(Transform trans)
+		public Rect rect
 		{
-			RectTransform rect = (RectTransform)trans;
-			float width = rect.offsetMax.x - rect.offsetMin.x;
-			float height = rect.offsetMax.y - rect.offsetMin.y;
-			if (rect.parent is RectTransform)
+			get
 			{
-				Vector3 parentSize = CalculateRelativeRectTransformBounds(rect.parent).size;
-				width += parentSize.x * (rect.anchorMax.x - rect.anchorMin.x);
-				height += parentSize.y * (rect.anchorMax.y - rect.anchorMin.y);
+				float width = offsetMax.x - offsetMin.x;
+				float height = offsetMax.y - offsetMin.y;
+				if (parent is RectTransform parentRect)
+				{
+					Vector2 parentSize = parentRect.rect.size;
+					width += parentSize.x * (anchorMax.x - anchorMin.x);
+					height += parentSize.y * (anchorMax.y - anchorMin.y);
+				}
+				return new Rect { size = new Vector2(width, height) };
 			}
-			return new Bounds { size = new Vector3(width, height, 0) };
 		}
 	}
 

@@ -47,9 +47,9 @@ namespace UnityEngine
 		public static Quaternion Euler(Vector3 euler) => new Quaternion();
 	}
 
-	public struct Bounds
+	public struct Rect
 	{
-		public Vector3 size;
+		public Vector2 size;
 	}
 
 	public static class Random
