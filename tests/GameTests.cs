@@ -9,12 +9,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, each test a new run of the player: cleared PlayerPrefs, then
-/// scene 0 laid and driven with the player's own commands.
+/// What the game does, each test a new run of the player: cleared PlayerPrefs, then scene 0 laid
+/// and driven with the player's own commands.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerLoop.Launch(Scene0.Lay);
