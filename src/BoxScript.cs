@@ -246,7 +246,7 @@ public class BoxScript : MonoBehaviour
         if (spwnObject) 
 		{
 			// Picks one prefab at random from Box, so Box must not be empty.
-			GameObject tempchar = Instantiate (Box[Random.Range (0, Box.Length)], new Vector3 (-9.22f, -3.01f, teleport.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0))) as GameObject;
+			Instantiate (Box[Random.Range (0, Box.Length)], new Vector3 (-9.22f, -3.01f, teleport.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0)));
 		} 
 		else 
 		{

@@ -49,14 +49,14 @@ public class EnterColliderScript : MonoBehaviour
 			Destroy (collision.gameObject);
 			// Two branches use z 0 and two take z from a transform, so the spawned depth depends
 			// on the branch.
-			GameObject tempchar = Instantiate (Green, new Vector3 (-1.2f, -3.01f, 0), Quaternion.Euler (new Vector3 (0, 0, 0))) as GameObject;
+			Instantiate (Green, new Vector3 (-1.2f, -3.01f, 0), Quaternion.Euler (new Vector3 (0, 0, 0)));
 
 		}
 		
 		else if (collision.gameObject.tag == "WhitePlayer" && gamelogic.tunnelCode == "grey") 
 		{
 			Destroy (collision.gameObject);
-			GameObject tempchar = Instantiate (White, new Vector3 (-1.2f, -3.01f, teleport.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0))) as GameObject;
+			Instantiate (White, new Vector3 (-1.2f, -3.01f, teleport.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0)));
 
 		}
 		
@@ -69,7 +69,7 @@ public class EnterColliderScript : MonoBehaviour
 				gameoverstatus = true;
 			}
 			Destroy (collision.gameObject);
-			GameObject tempchar = Instantiate (Green, new Vector3 (-1.2f, -3.01f, WhiteTransform.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0))) as GameObject;
+			Instantiate (Green, new Vector3 (-1.2f, -3.01f, WhiteTransform.transform.position.z), Quaternion.Euler (new Vector3 (0, 0, 0)));
 
 		}
 		
@@ -81,7 +81,7 @@ public class EnterColliderScript : MonoBehaviour
 				gameoverstatus = true;
 			}
 			Destroy (collision.gameObject);
-			GameObject tempchar = Instantiate (White, new Vector3 (-1.2f, -3.01f, 0), Quaternion.Euler (new Vector3 (0, 0, 0))) as GameObject;
+			Instantiate (White, new Vector3 (-1.2f, -3.01f, 0), Quaternion.Euler (new Vector3 (0, 0, 0)));
 
 		}
 	}
