@@ -275,9 +275,9 @@ public class BoxScript : MonoBehaviour
 	/// Each number is one screen transition wired to a UI button. Several of them reload scene 0,
 	/// which runs Start again with the flags saved here.
 	/// </summary>
-	public void OnMainBtnClick (int click)
+	public void OnMainBtnClick (int button)
 	{
-		switch (click) {
+		switch (button) {
 		case 0:
 			if (ColliderObject.instance.see == true) {
 				Debug.Log("Test...!!!");

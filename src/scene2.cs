@@ -199,13 +199,13 @@ public class scene2 : MonoBehaviour
     public void updateLevelScene()
     {
 
-        int levelLvl = PlayerPrefs.GetInt("unlock");
+        int unlockLevelIndex = PlayerPrefs.GetInt("unlock");
         // locks must have at least as many entries as lvls, because both are indexed by the same
         // i.
         for (int i = 1; i < lvls.Length; i++)
         {
 
-            if (i <= levelLvl)
+            if (i <= unlockLevelIndex)
             {
                 lvls[i].GetComponent<Button>().interactable = true;
                 locks[i].SetActive(false);
@@ -225,9 +225,9 @@ public class scene2 : MonoBehaviour
     /// Indexes 0 to 8 start a level. 9 and 10 are the buttons of the first-time instruction panel
     /// and change no level settings.
     /// </summary>
-    public void OnLevelCount(int click)
+    public void OnLevelCount(int level)
     {
-        switch (click)
+        switch (level)
         {
             case 0:
                 Time.timeScale = 0;
@@ -494,15 +494,15 @@ public class scene2 : MonoBehaviour
         // Stores the level, which Start later replays when "Reload" is 1, and its speed, which
         // screen 10 lowers. nextLevel also compares the level with "unlock". 9 and 10 belong to
         // level 0, which case 0 has already stored.
-        if (click < 9)
+        if (level < 9)
         {
-            PlayerPrefs.SetInt("lastLevel", click);
+            PlayerPrefs.SetInt("lastLevel", level);
             BoxScript.levelSpeed = BoxScript.speed;
         }
 
 
 
-        Debug.Log("Level no " + click);
+        Debug.Log("Level no " + level);
 
         peopleValue.text = ColliderObject.levelCount.ToString();
     }
