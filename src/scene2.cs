@@ -22,7 +22,7 @@ public class scene2 : MonoBehaviour
     public Canvas LevelCanvas;
     public Canvas MenuCanvas;
     public SpriteRenderer Smoke, buliding1, tunnel, House, House1, House2, House3, House4;
-    int count = 3, count1 = 6, count2 = 10, count3 = 15, count4 = 21, count5 = 27, count6 = 35, count7 = 43, count8 = 52;
+    int level0Count = 3, level1Count = 6, level2Count = 10, level3Count = 15, level4Count = 21, level5Count = 27, level6Count = 35, level7Count = 43, level8Count = 52;
     bool canvasOn = true;
 
 
@@ -231,8 +231,8 @@ public class scene2 : MonoBehaviour
         {
             case 0:
                 Time.timeScale = 0;
-                ColliderObject.levelCount = 3;
-                BoxScript.peopleCount = 3;
+                ColliderObject.levelCount = level0Count;
+                BoxScript.peopleCount = level0Count;
                 BoxScript.spawnFlag = true;
                 // "tube" records that the instructions have been seen. While it is 0, level 0
                 // shows them instead of starting, and the game stays paused.
@@ -290,7 +290,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 1:
-                ColliderObject.levelCount = 6;
+                ColliderObject.levelCount = level1Count;
                 BoxScript.speed = 1.5f;
                 // The spawn wait is the scene's wait less the level's step. Example: with a wait
                 // of 3, level 3 gives 1.75, however often it is picked.
@@ -313,7 +313,7 @@ public class scene2 : MonoBehaviour
                 BoxScript.instance.MenuCanvas.sortingOrder = 0;
                 break;
             case 2:
-                ColliderObject.levelCount = 10;
+                ColliderObject.levelCount = level2Count;
                 BoxScript.speed = 2f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1f;
 
@@ -333,7 +333,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 3:
-                ColliderObject.levelCount = 15;
+                ColliderObject.levelCount = level3Count;
                 BoxScript.speed = 2.5f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.25f;
 
@@ -353,7 +353,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 4:
-                ColliderObject.levelCount = 21;
+                ColliderObject.levelCount = level4Count;
                 BoxScript.speed = 3f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.5f;
 
@@ -374,7 +374,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 5:
-                ColliderObject.levelCount = 27;
+                ColliderObject.levelCount = level5Count;
                 BoxScript.speed = 3.5f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 1.75f;
 
@@ -395,7 +395,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 6:
-                ColliderObject.levelCount = 35;
+                ColliderObject.levelCount = level6Count;
                 BoxScript.speed = 4f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2f;
 
@@ -415,7 +415,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 7:
-                ColliderObject.levelCount = 43;
+                ColliderObject.levelCount = level7Count;
                 BoxScript.speed = 4.5f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2.25f;
 
@@ -434,7 +434,7 @@ public class scene2 : MonoBehaviour
 
                 break;
             case 8:
-                ColliderObject.levelCount = 52;
+                ColliderObject.levelCount = level8Count;
                 BoxScript.speed = 5f;
                 BoxScript.instance.waitingForNextSpawn = BoxScript.instance.baseWaitingForNextSpawn - 2.5f;
 
